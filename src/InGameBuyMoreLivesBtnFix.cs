@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class InGameBuyMoreLivesBtnFix : MonoBehaviour 
+{
+	// Update is called once per frame
+	void Update () 
+	{
+		
+	}
+}
