@@ -2,6 +2,11 @@ using UnityEngine;
 
 public class AchievementAndLeaderboardManager : MonoBehaviour 
 {
+	public enum AchievementType
+	{
+		UNLOCK_ALL_KITTIES
+	}
+
 	public static AchievementAndLeaderboardManager _instance;
 	[SerializeField] string[] AchievementIDs;
 	[SerializeField] string _leaderboardID;

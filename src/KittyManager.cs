@@ -143,7 +143,7 @@ public class KittyManager : MonoBehaviour
 		case KittyType.CATELIA_FURHART:
 			_hasCatelia = 1;
 			PlayerPrefs.SetInt(_cateliaKey, _hasCatelia);
-			AchievementAndLeaderboardManager._instance.UnlockAchievement(AchievementAndLeaderboardManager.AchievementType.UNLOCK_ALL_KITTIES);
+			AchievementAndLeaderboardManager._instance.UnlockAchievement((int)AchievementAndLeaderboardManager.AchievementType.UNLOCK_ALL_KITTIES);
 			break;
 		}
 		

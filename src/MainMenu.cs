@@ -105,8 +105,15 @@ public class MainMenu : MonoBehaviour
 		}
 
 		_nextGUIState = GUIState.COINS;
-		// hide kitteh stage
-		HideKittehChange ();
+		// hide kitteh stage, or the lives stage when coming from it
+		if (_fromLivesMenu)
+		{
+			HideLives ();
+		}
+		else
+		{
+			HideKittehChange ();
+		}
 	}
 
 	void Back()
@@ -344,7 +351,10 @@ public class MainMenu : MonoBehaviour
 		
 		_soundManager.PlayDeselectFX ();
 		
-		_nextGUIState = GUIState.MAIN_MENU;
+		if (!_temporarilyShowCoinStore2)
+		{
+			_nextGUIState = GUIState.MAIN_MENU;
+		}
 		
 		_livesGUIAnimator.Play ("LargePanel_Hide");
 		
