@@ -139,7 +139,9 @@ namespace UnityEngine
 
 		public void StartCoroutine(IEnumerator _routine)
 		{
-			PlayerLoop.Resume(new PlayerLoop.Routine { _owner = this, _enumerator = _routine });
+			PlayerLoop.Routine _r = new PlayerLoop.Routine { _owner = this, _enumerator = _routine };
+			PlayerLoop._routines.Add(_r);
+			PlayerLoop.Resume(_r);
 		}
 
 		public void StartCoroutine(string _method)
@@ -279,10 +281,6 @@ namespace UnityEngine
 		// runs the coroutine to its next yield: null waits for the next frame, WaitForSeconds for that much game time
 		internal static void Resume(Routine _r)
 		{
-			if (!_routines.Contains(_r))
-			{
-				_routines.Add(_r);
-			}
 			_r._frame = _frame;
 			if (!_r._enumerator.MoveNext())
 			{
