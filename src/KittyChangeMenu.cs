@@ -58,7 +58,7 @@ public class KittyChangeMenu : MonoBehaviour
 	
 	public void NextPage()
 	{
-		if(_curPage < _totalPages)
+		if(_curPage < _totalPages - 1)
 		{
 			_soundManager.PlayButtonFX();
 			ContentPages[_curPage].Hide();

@@ -105,10 +105,14 @@ public class MainMenu : MonoBehaviour
 		}
 
 		_nextGUIState = GUIState.COINS;
-		// hide kitteh stage, or the lives stage when coming from it
+		// hide kitteh stage, or the lives or world stage when coming from it
 		if (_fromLivesMenu)
 		{
 			HideLives ();
+		}
+		else if (_fromWorldMenu)
+		{
+			HideWorldSelect ();
 		}
 		else
 		{
@@ -302,6 +306,10 @@ public class MainMenu : MonoBehaviour
 		{
 			_nextGUIState = GUIState.LIVES;
 		}
+		else if (_temporarilyShowCoinStore3)
+		{
+			_nextGUIState = GUIState.WORLD_SELECT;
+		}
 		else
 		{
 			_nextGUIState = GUIState.MAIN_MENU;
@@ -403,7 +411,10 @@ public class MainMenu : MonoBehaviour
 		
 		_soundManager.PlayDeselectFX ();
 		
-		_nextGUIState = GUIState.MAIN_MENU;
+		if (!_temporarilyShowCoinStore3)
+		{
+			_nextGUIState = GUIState.MAIN_MENU;
+		}
 		
 		_worldGUIAnimator.Play ("LargePanel_Hide");
 		

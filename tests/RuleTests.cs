@@ -10,7 +10,9 @@ public class RuleTests
 	public void EachKittyPageIsLockedUntilThePreviousKittyIsOwned()
 	{
 		string[] _out = Game.Play(Game.Prefs("#gotAgent9=1", "#gotPurrsidon=1", "#gotLeopawto=1", "#gotKing=1"),
-			"click kitties", "click next", "click next", "click next", "click next", "click next", "click next", "click next", "click next");
+			"click kitties", "click next", "click next", "click next", "click next", "click next", "click next", "click next", "click next",
+			() => KittyChangeMenu._instance.NextPage(), "click back");
+		Assert.Contains("text locked: get Fuzz Flightgear first", _out[11]);
 		for (int _page = 2; _page <= 8; _page++)
 		{
 			Assert.Equal(_page % 2 == 1, _out[_page + 1].Contains("text locked: get"));
@@ -66,10 +68,11 @@ public class RuleTests
 	}
 
 	[Fact]
-	public void TooFewCoinsOpenTheCoinStoreAndEscapeGoesBackToTheKittyOrLivesPanel()
+	public void TooFewCoinsOpenTheCoinStoreAndEscapeGoesBackToTheKittyLivesOrWorldPanel()
 	{
 		string[] _out = Game.Play(Game.Prefs("DIAMOND=100", "LIFE=2"), "click kitties", "click next", "click unlock", "escape",
-			"click close", "click lives", "click 1 life", "escape");
+			"click close", "click lives", "click 1 life", "escape", "click close", "click play",
+			() => MainMenu._instance.TemporarilyShowCoinStore(false, true), "wait 1", "escape", "escape");
 		Assert.Contains("anim coin panel: LargePanel_Show", _out[3]);
 		Assert.Contains("anim kitty panel: LargePanel_Hide", _out[3]);
 		Assert.Contains("anim kitty panel: LargePanel_Show", _out[4]);
@@ -79,6 +82,10 @@ public class RuleTests
 		Assert.Contains("anim main panel: MainContent_Hide", _out[7]);
 		Assert.Contains("anim lives panel: LargePanel_Show", _out[8]);
 		Assert.Contains("anim coin panel: LargePanel_Hide", _out[8]);
+		Assert.Contains("anim world panel: LargePanel_Hide", _out[12]);
+		Assert.Contains("anim coin panel: LargePanel_Show", _out[12]);
+		Assert.Contains("anim world panel: LargePanel_Show", _out[13]);
+		Assert.Contains("anim main panel: MainContent_Show", _out[14]);
 	}
 
 	[Fact]
