@@ -201,7 +201,7 @@ public static class Host
 		Tap(Child("lives", _main), _mainMenu.ShowLives);
 		Tap(Child("play", _main), _mainMenu.ShowWorldSelect);
 		Tap(Child("leaderboard", _main), _mainMenu.ShowLeaderboard);
-		Tap(Child("achievements", _main), _mainMenu.ShowAchievmeents);
+		Tap(Child("achievements", _main), _mainMenu.ShowAchievements);
 		Tap(Child("rate", _main), _mainMenu.Rate);
 		Tap(Child("more games", _main), _mainMenu.MoreGames);
 		MuteToggleButton _mute = Add<MuteToggleButton>("mute", _main);

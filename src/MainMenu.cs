@@ -451,7 +451,7 @@ public class MainMenu : MonoBehaviour
 		}
 	}
 	
-	public void ShowAchievmeents()
+	public void ShowAchievements()
 	{
 		if (PlayGameServices.isSignedIn())
 		{
