@@ -36,8 +36,8 @@ public class MainMenu : MonoBehaviour
 	int 					_movingGUIFixCount			= 0;
 	int 					_movingGUIFixCountMax 		= 5;
 	public bool				_temporarilyShowCoinStore 	= false;
-	public bool				_temporarilyShowCoinStore2 	= false;
-	public bool				_temporarilyShowCoinStore3 	= false;
+	public bool				_temporarilyShowCoinStoreFromLivesMenu 	= false;
+	public bool				_temporarilyShowCoinStoreFromWorldMenu 	= false;
 
 	// Use this for initialization
 	void Start () 
@@ -93,11 +93,11 @@ public class MainMenu : MonoBehaviour
 	{
 		if (_fromLivesMenu)
 		{
-			_temporarilyShowCoinStore2 = true;
+			_temporarilyShowCoinStoreFromLivesMenu = true;
 		}
 		else if (_fromWorldMenu)
 		{
-			_temporarilyShowCoinStore3 = true;
+			_temporarilyShowCoinStoreFromWorldMenu = true;
 		}
 		else
 		{
@@ -129,12 +129,12 @@ public class MainMenu : MonoBehaviour
 			_nextGUIState = GUIState.CHANGE_KITTEH;
 			HideCoins ();
 		}
-		else if (_temporarilyShowCoinStore2)
+		else if (_temporarilyShowCoinStoreFromLivesMenu)
 		{
 			_nextGUIState = GUIState.LIVES;
 			HideCoins ();
 		}
-		else if (_temporarilyShowCoinStore3)
+		else if (_temporarilyShowCoinStoreFromWorldMenu)
 		{
 			_nextGUIState = GUIState.WORLD_SELECT;
 			HideCoins ();
@@ -189,12 +189,12 @@ public class MainMenu : MonoBehaviour
 
 		case GUIState.LIVES:
 			_livesGUIAnimator.Play ("LargePanel_Show");
-			_temporarilyShowCoinStore2 = false;
+			_temporarilyShowCoinStoreFromLivesMenu = false;
 			break;
 
 		case GUIState.WORLD_SELECT:
 			_worldGUIAnimator.Play ("LargePanel_Show");
-			_temporarilyShowCoinStore3 = false;
+			_temporarilyShowCoinStoreFromWorldMenu = false;
 			break;
 		}
 	}
@@ -302,11 +302,11 @@ public class MainMenu : MonoBehaviour
 		{
 			_nextGUIState = GUIState.CHANGE_KITTEH;
 		}
-		else if (_temporarilyShowCoinStore2)
+		else if (_temporarilyShowCoinStoreFromLivesMenu)
 		{
 			_nextGUIState = GUIState.LIVES;
 		}
-		else if (_temporarilyShowCoinStore3)
+		else if (_temporarilyShowCoinStoreFromWorldMenu)
 		{
 			_nextGUIState = GUIState.WORLD_SELECT;
 		}
@@ -359,7 +359,7 @@ public class MainMenu : MonoBehaviour
 		
 		_soundManager.PlayDeselectFX ();
 		
-		if (!_temporarilyShowCoinStore2)
+		if (!_temporarilyShowCoinStoreFromLivesMenu)
 		{
 			_nextGUIState = GUIState.MAIN_MENU;
 		}
@@ -411,7 +411,7 @@ public class MainMenu : MonoBehaviour
 		
 		_soundManager.PlayDeselectFX ();
 		
-		if (!_temporarilyShowCoinStore3)
+		if (!_temporarilyShowCoinStoreFromWorldMenu)
 		{
 			_nextGUIState = GUIState.MAIN_MENU;
 		}

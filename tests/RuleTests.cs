@@ -106,7 +106,7 @@ public class RuleTests
 	{
 		string[] _out = Game.Play(Game.Prefs("LIFE=0", "#curKitty=8"), "click play", "click start", "click 1 life");
 		Assert.Contains("image freebie kitty: catelia", _out[2]);
-		Assert.True(MainMenu._instance._temporarilyShowCoinStore2);
+		Assert.True(MainMenu._instance._temporarilyShowCoinStoreFromLivesMenu);
 		Assert.Contains("button continue (not interactable)", _out[3]);
 		Assert.DoesNotContain("freebie", Game.Play(Game.Prefs(), "click play", "click start")[2]);
 	}
