@@ -98,7 +98,6 @@ public class KittyChangeMenu : MonoBehaviour
 	
 	public void BuyKitteh(int _page)
 	{
-		KittyManager.KittyType _type = ContentPages[_page]._kType;
 		int _price = ContentPages[_page]._cost;
 		
 		//price check
